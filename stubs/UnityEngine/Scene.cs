@@ -108,7 +108,7 @@ namespace UnityEngine {
 		}
 
 		//Active objects in play.
-		internal static GameObject[] InPlay() {
+		public static GameObject[] InPlay() {
 			return objects.Where(go => go.active).ToArray();
 		}
 
