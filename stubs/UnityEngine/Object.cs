@@ -98,10 +98,7 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
 
-		public override string name {
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
-		}
+		public override string name { get { return gameObject.name; } }
 
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();

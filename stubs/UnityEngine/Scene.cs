@@ -22,7 +22,7 @@ namespace UnityEngine {
 		//Radius of every Collider's sphere.
 		public static float colliderRadius = 0.5f;
 		//Seconds played.
-		public static double time;
+		internal static double time;
 		//The level Application.LoadLevel loaded, -1 before any.
 		public static int loadedLevel = -1;
 
