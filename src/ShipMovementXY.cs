@@ -83,9 +83,8 @@ public class ShipMovementXY : MonoBehaviour {
 		//Assigning the movement variable to the transform position.
 		transform.position += movement * Time.deltaTime;
 
-		// The step passed is angleChangeSpeed converted to radians, not degrees; with 110 the ship
-		// turns about 1.92 degrees per physics step.
-		transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(targetDir), Mathf.Deg2Rad * angleChangeSpeed);
+		// Turning the nose toward the move at angleChangeSpeed degrees per second.
+		transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(targetDir), angleChangeSpeed * Time.deltaTime);
 
 		//Keeping the player within the boundaries of the game, 
 		//using the clamp function on the x and y.
