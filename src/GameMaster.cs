@@ -59,8 +59,8 @@ public class GameMaster : MonoBehaviour {
 	/// </summary>
 	public GameObject sylvia;
 		
-	//Getting access to all the '_PlyerModel' objects.
-	private GameObject[] playermods;
+	//Getting access to all the 'PlayerModel1' objects.
+	private GameObject[] playerModels;
 //Method Start
 	void Start () {
 	
@@ -90,7 +90,7 @@ public class GameMaster : MonoBehaviour {
 		UpdateLives ();
 
 		//Getting all game objects with the tag 'PlayerModel1'.
-		playermods = GameObject.FindGameObjectsWithTag("PlayerModel1");
+		playerModels = GameObject.FindGameObjectsWithTag("PlayerModel1");
 	}
 
 	/// <summary>
@@ -103,9 +103,9 @@ public class GameMaster : MonoBehaviour {
 			cooldownTimer -= Time.deltaTime;
 			// Setting material on each frame creates per-renderer material instances for the
 			// player models.
-			foreach(GameObject plymd in playermods){
+			foreach(GameObject playerModel in playerModels){
 				//Set the player models colour to red when the cooldown timer is working.
-				plymd.GetComponent<Renderer>().material.color = Color.red;
+				playerModel.GetComponent<Renderer>().material.color = Color.red;
 			}
 		}
 		//If the cooldownTimer is less than zero.
@@ -115,9 +115,9 @@ public class GameMaster : MonoBehaviour {
 
 			// Runs only on the frame the timer crosses below zero, so the models turn white once
 			// after each cooldown.
-			foreach(GameObject plymd in playermods){
+			foreach(GameObject playerModel in playerModels){
 				//Setting the players models colour to white when the cooldown has finished.
-				plymd.GetComponent<Renderer>().material.color = Color.white;
+				playerModel.GetComponent<Renderer>().material.color = Color.white;
 			}
 		}
 
