@@ -36,11 +36,11 @@ public class EnemyAttack3B : MonoBehaviour {
 		{
 			//Create a new object called bullet, instantiate the bullet 
 			//at the enemy's position. 
-			Rigidbody bullet2 = Instantiate(bullet, transform.position, transform.rotation);
+			Rigidbody newBullet = Instantiate(bullet, transform.position, transform.rotation);
 			
 			//Find the velocity of the z position of the enemy transform 
 			//and move the shot in its direction. 
-			bullet2.AddForce(transform.forward * velocity, ForceMode.VelocityChange);
+			newBullet.AddForce(transform.forward * velocity, ForceMode.VelocityChange);
 		}
 		}
 	}
