@@ -105,7 +105,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J1_ShipFliesAtItsSpeedInsideItsBoundaryWhileAlive() {
+	public void ShipFliesAtItsSpeedInsideItsBoundaryWhileAlive() {
 		GameObject ship = new GameObject("Player") { tag = "Player" };
 		ship.AddComponent<Rigidbody>();
 		ship.AddComponent<ShipMovementXY>().boundary = new Boundary { xMin = -10, xMax = 10, yMin = -5, yMax = 5 };
@@ -136,7 +136,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_StraightEnemiesFlyForwardAndDieFromHits() {
+	public void StraightEnemiesFlyForwardAndDieFromHits() {
 		EnemyAIB enemy = Make<EnemyAIB>();
 		EnemyAIB3 enemy3 = Make<EnemyAIB3>();
 		EnemyAIB4 enemy4 = Make<EnemyAIB4>();
@@ -150,7 +150,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_HomingEnemyFliesAtThePlayerElseFliesOn() {
+	public void HomingEnemyFliesAtThePlayerElseFliesOn() {
 		GameObject ship = Ship();
 		ship.transform.position = new Vector3(3, 5, 0);
 		StringWriter output = new StringWriter();
@@ -169,7 +169,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_MiniBossClosesToTargetDistanceAheadOfThePlaneAndHolds() {
+	public void MiniBossClosesToTargetDistanceAheadOfThePlaneAndHolds() {
 		GameObject plane = new GameObject("GameplayPlane") { tag = "GameplayPlane" };
 		MiniBossAI boss = Make<MiniBossAI>();
 		boss.transform.position = new Vector3(0, 0, 200);
@@ -184,7 +184,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5_GunsAimAtThePlayerAndFireInRange() {
+	public void GunsAimAtThePlayerAndFireInRange() {
 		GameObject ship = new GameObject("Player") { tag = "Player" };
 		ship.transform.position = new Vector3(3, 5, 0);
 		EnemyAttack1B gun = Make<EnemyAttack1B>();
@@ -219,7 +219,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_PatrolFlipsOnBombBoundaryTouches() {
+	public void PatrolFlipsOnBombBoundaryTouches() {
 		EnemyFlipOnCollision enemy = Make<EnemyFlipOnCollision>();
 		Touch(enemy, "Enemy");
 		Near(new Vector3(0, 0, -1), enemy.transform.forward);
@@ -230,7 +230,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_HazardDamagesThePlayerAndIsRemoved() {
+	public void HazardDamagesThePlayerAndIsRemoved() {
 		GameMaster master = Master();
 		DamagePlayerOnTrigger2 hazard = Make<DamagePlayerOnTrigger2>();
 		hazard.gib = Gib();
@@ -243,7 +243,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_PlayerIsDamagedDiesAndRespawnsAtTheCheckpoint() {
+	public void PlayerIsDamagedDiesAndRespawnsAtTheCheckpoint() {
 		GameMaster master = Master();
 		GameObject ship = Ship();
 		Renderer model = new GameObject("Model") { tag = "PlayerModel1" }.AddComponent<Renderer>();
@@ -298,7 +298,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_HealthPickupRidesAheadOfThePlaneAndRefillsHealth() {
+	public void HealthPickupRidesAheadOfThePlaneAndRefillsHealth() {
 		GameMaster master = Master();
 		GameObject plane = new GameObject("GameplayPlane") { tag = "GameplayPlane" };
 		HealthPickupBehavior pickup = Make<HealthPickupBehavior>();
@@ -322,7 +322,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_BombPickupAddsABombForAListedTagOnly() {
+	public void BombPickupAddsABombForAListedTagOnly() {
 		GameMaster master = Master();
 		BombPickupBehavior2 pickup = Make<BombPickupBehavior2>();
 		pickup.tags = new[] { "Player" };
@@ -337,7 +337,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_HudShowsTheCountsAndGameOverLoadsLevel5() {
+	public void HudShowsTheCountsAndGameOverLoadsLevel5() {
 		GameMaster master = Master();
 		Play(0.02f);
 		Assert.Equal("Score: 0", master.scoreText.text);
@@ -360,7 +360,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_EffectsCleanUp() {
+	public void EffectsCleanUp() {
 		DestroyOffScreen offScreen = Make<DestroyOffScreen>();
 		offScreen.tags = new[] { "Boundary" };
 		Touch(offScreen, "Enemy");
@@ -393,7 +393,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_BackgroundTextureScrolls() {
+	public void BackgroundTextureScrolls() {
 		GameObject background = new GameObject("Background");
 		Material material = background.AddComponent<Renderer>().material;
 		background.AddComponent<ScrollTexture>().scrollSpeed = new Vector2(1, 0.5f);
